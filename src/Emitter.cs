@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// Spawns the emitted prefab every emitInterval seconds.
+/// </summary>
+public class Emitter : MonoBehaviour {
+	public GameObject emitted;
+	public float emitInterval = 15f;
+	private float timer;
+
+	void Start () {
+		// The first emission comes at a random point, e.g. between 7.5 and 22.5 s for an interval
+		// of 15, so emitters do not fire together.
+		timer = Random.Range(emitInterval-emitInterval/2,emitInterval+emitInterval/2);
+		emitInterval = emitInterval*Random.Range(0.95f,1.05f);
+	}
+
+	void Update () {
+		// Emission!
+		timer += 1f * Time.deltaTime;
+		if (timer >= emitInterval) {
+			Instantiate (emitted, transform.position, Quaternion.identity);
+			timer = 0f;
+		}
+
+	}
+
+	public void CalculateInterval(float relativeTo) {
+		// More motivation gives a shorter interval, e.g. 0.5 gives 2 s. A relativeTo of zero gives
+		// an infinite interval, so emission stops.
+		emitInterval = 1f/relativeTo;
+	}
+
+}

@@ -1,0 +1,48 @@
+using UnityEngine;
+
+/// <summary>
+/// The logo's alpha shows motivation from 0 to 1; above 1 the filled material takes over.
+/// </summary>
+public class Student : MonoBehaviour {
+	public float motivation;
+	public Material logoFilled;
+	public PDAscript pda;
+	public bool isIntern;
+	private Transform emitter;
+	private Transform obsavikLogo;
+	private Color opacity;
+
+	void Start () {
+		emitter = transform.Find("Emitter");
+		obsavikLogo = transform.Find("Brand");
+		opacity = new Color(1.0f, 1.0f, 1.0f, 0.0f);
+		pda = GameObject.Find ("PDA").GetComponent<PDAscript>();
+	}
+	
+	void Update () {
+		if(motivation <= 1){
+			opacity.a = motivation;
+			obsavikLogo.gameObject.renderer.material.color = opacity;
+		}
+		else
+			obsavikLogo.gameObject.renderer.material = logoFilled;
+
+	}
+	void OnMouseOver () {
+		pda.showingInfo = true;
+		pda.InfoStudent(isIntern, motivation);
+	}
+	
+	void OnMouseExit () {
+		pda.showingInfo = false;
+	}
+	
+	/// <summary>
+	/// Each change works out the emitter interval again, so motivated students drop coins more
+	/// often.
+	/// </summary>
+	public void Motivate (float amount) {
+		motivation += amount;
+		emitter.GetComponent<Emitter>().CalculateInterval(motivation);
+	}
+}
