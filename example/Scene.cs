@@ -156,7 +156,8 @@ public static class Scene {
 	public static string Run (string line) {
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		string[] args = words.Skip(1).ToArray();
-		GameObject target = args.Length > 0 ? Find(args[0]) : null;
+		// A path may hold spaces, as "Main Camera" does, but point's ends before X Y.
+		GameObject target = args.Length > 0 ? Find(words[0] == "point" ? args[0] : string.Join(" ", args)) : null;
 		if (words.Length == 0)
 			return "";
 		if (target == null && args.Length > 0 && (words[0] == "point" || words[0] == "enter" || words[0] == "show"))

@@ -16,13 +16,13 @@ public class Internship : MonoBehaviour {
 		if (company == "NextLevel")
 			guiTexture.texture = nextLevel;
 		else if (company == "SuckerPunch")
-			guiTexture.texture = nextLevel;
+			guiTexture.texture = suckerPunch;
 		else if (company == "Ubisoft")
-			guiTexture.texture = nextLevel;
+			guiTexture.texture = ubisoft;
 		else if (company == "UnityStudios")
-			guiTexture.texture = nextLevel;
+			guiTexture.texture = unityStudios;
 		else if (company == "DimeRocker")
-			guiTexture.texture = nextLevel;
+			guiTexture.texture = dimeRocker;
 
 		//make texture follow the cursor
 		guiTexture.pixelInset = new Rect( Input.mousePosition.x - (Screen.width/2 +32), Input.mousePosition.y - (Screen.height/2 +32), 64, 64);

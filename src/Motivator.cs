@@ -52,6 +52,7 @@ public class Motivator : MonoBehaviour {
 			upgradePriceDisplay.gameObject.GetComponent<TextMesh>().text = "$" + upgradePrice;
 		}
 		if(gameObject.name == "Internship") {
+			// In step with the $10,000 written in PDAscript.InfoInternship.
 			upgradePrice = 10000;
 			upgradePriceDisplay = GameObject.Find ("InternshipPrice").transform;
 			internCursor = GameObject.Find ("InternshipCursor");
@@ -93,14 +94,13 @@ public class Motivator : MonoBehaviour {
 
 	void OnMouseExit () {
 		pda.showingInfo = false;
-		if (gameObject.CompareTag("Computer") || gameObject.CompareTag("Teacher") || gameObject.CompareTag("WallArt"))
+		if (gameObject.CompareTag("Computer") || gameObject.CompareTag("Teacher") || gameObject.CompareTag("WallArt") || gameObject.CompareTag("Internship"))
 			SendMessageUpwards("DeactivatePrice");
 	}
 
 	void OnMouseDown () {
-		// Each click that can be paid for makes one upgrade; after MAX the price still doubles and
-		// more money is taken.
-		if (gameObject.CompareTag("Computer") && moneyManager.moneyCount >= upgradePrice) {
+		// Each click that can be paid for makes one upgrade, up to MAX; at MAX no money is taken.
+		if (gameObject.CompareTag("Computer") && moneyManager.moneyCount >= upgradePrice && fullyUpgraded == false) {
 			moneyManager.Subtract (upgradePrice);
 			SendMessageUpwards("UpgradePrice");
 		}

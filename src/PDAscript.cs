@@ -70,7 +70,9 @@ public class PDAscript : MonoBehaviour {
 			info.text = "Full-Time Instructor. \n Only someone really dedicated could spend this much time on the students!";
 	}
 	
-	public void InfoInternship (string company) {}
+	public void InfoInternship (string company) {
+		info.text = company + " Internship Partner. \n A fully prepared student can be hooked up with this partner. \n \n Cost to place an intern: $10,000";
+	}
 	
 	/// <summary>
 	/// A lower rankMouseOver means a better rank; 5 is the starting rank.

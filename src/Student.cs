@@ -11,12 +11,14 @@ public class Student : MonoBehaviour {
 	private Transform emitter;
 	private Transform obsavikLogo;
 	private Color opacity;
+	private GameObject internCursor;
 
 	void Start () {
 		emitter = transform.Find("Emitter");
 		obsavikLogo = transform.Find("Brand");
 		opacity = new Color(1.0f, 1.0f, 1.0f, 0.0f);
 		pda = GameObject.Find ("PDA").GetComponent<PDAscript>();
+		internCursor = GameObject.Find ("InternshipCursor");
 	}
 	
 	void Update () {
@@ -35,6 +37,19 @@ public class Student : MonoBehaviour {
 	
 	void OnMouseExit () {
 		pda.showingInfo = false;
+	}
+
+	/// <summary>
+	/// Places the internship that the cursor carries on a fully prepared student (100% of the
+	/// resources), who is not yet an intern; the cursor is then hidden until the next purchase.
+	/// </summary>
+	void OnMouseDown () {
+		Internship cursor = internCursor.GetComponent<Internship>();
+		if (cursor.company != null && cursor.company != "" && motivation >= 1 && isIntern == false) {
+			isIntern = true;
+			cursor.company = "";
+			internCursor.active = false;
+		}
 	}
 	
 	/// <summary>
