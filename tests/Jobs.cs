@@ -218,7 +218,7 @@ public class Jobs {
 		Assert.Contains("Collect tuition", Do("show PDA"));
 		for (int step = 3; step <= 8; step++)
 			Do("click");
-		Assert.Contains("NextHint at", Do("show PDA"));
+		Assert.Contains("text \"Next\"", Do("wait 0.02", "show PDA"));
 		Do("click", "wait 0.02");
 		string pda = Do("show PDA");
 		Assert.Contains("Move up to rank 4 from current rank 5", pda);
