@@ -10,8 +10,7 @@ namespace UnityEngine {
 	public class Rigidbody : Component {
 		public bool useGravity = true;
 		public bool isKinematic;
-		public Vector3 velocity;
-		Vector3 force;
+		Vector3 velocity, force;
 
 		public void AddForce (float x, float y, float z) {
 			force += new Vector3(x, y, z);
