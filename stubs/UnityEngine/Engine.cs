@@ -72,8 +72,6 @@ namespace UnityEngine {
 				if (objects.Contains(due.behaviour.gameObject))
 					Call(due.behaviour, due.methodName);
 			}
-			Input.click = false;
-			Input.keys = new string[0];
 		}
 
 		internal static void Invoke (MonoBehaviour behaviour, string methodName, float time) {
