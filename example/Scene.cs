@@ -160,8 +160,9 @@ public static class Scene {
 		GameObject target = args.Length > 0 ? Find(words[0] == "point" ? args[0] : string.Join(" ", args)) : null;
 		if (words.Length == 0)
 			return "";
-		if (target == null && args.Length > 0 && (words[0] == "point" || words[0] == "enter" || words[0] == "show"))
-			return "no such object: " + args[0];
+		// enter and show need a path; point without one is over nothing.
+		if (target == null && (args.Length > 0 && words[0] == "point" || words[0] == "enter" || words[0] == "show"))
+			return "no such object: " + args.FirstOrDefault();
 		switch (words[0]) {
 		case "wait":
 			for (int i = 0; i < Math.Max(1, (int)Math.Round(float.Parse(args[0]) / Engine.deltaTime)); i++)
