@@ -13,9 +13,11 @@ public class CamTriggers : MonoBehaviour {
 	}
 		
 	/// <summary>
-	/// An object with any other name does nothing on entry.
+	/// An object with any other name does nothing on entry, nor does anything but the player.
 	/// </summary>
-	void OnTriggerEnter () {
+	void OnTriggerEnter (Collider hitobject) {
+		if (!hitobject.gameObject.CompareTag ("Player"))
+			return;
 		if(gameObject.name == "Hallway") mainCam.GetComponent<CamOnTrack>().Reposition(18f);
 		else if(gameObject.name == "Classroom01") mainCam.GetComponent<CamOnTrack>().Reposition(0f);
 		else if(gameObject.name == "Office") mainCam.GetComponent<CamOnTrack>().Reposition(33.5f);

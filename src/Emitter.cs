@@ -9,9 +9,9 @@ public class Emitter : MonoBehaviour {
 	private float timer;
 
 	void Start () {
-		// The first emission comes at a random point, e.g. between 7.5 and 22.5 s for an interval
-		// of 15, so emitters do not fire together.
-		timer = Random.Range(emitInterval-emitInterval/2,emitInterval+emitInterval/2);
+		// The first emission comes after a random delay, e.g. about 7.5 to 22.5 s for an interval
+		// of 15, so emitters do not fire together; the timer counts up from the interval less it.
+		timer = emitInterval - Random.Range(emitInterval-emitInterval/2,emitInterval+emitInterval/2);
 		emitInterval = emitInterval*Random.Range(0.95f,1.05f);
 	}
 

@@ -49,22 +49,23 @@ public class Ranks : MonoBehaviour {
 				rank = 2;
 				Debug.Log("Congratulations! OBSAVIK just moved from rank 4 to rank 5 in Top Game Design Schools for accumulating a budget over $10,000!");
 			}
-			// Each level rewrites only its own two rows; the rows above stay as set in the scene.
-			if(rank == 4){
+			// Each level also rewrites the rows of the levels below it, so a rank reached in one jump
+			// lists the school once; the rows above stay as set in the scene.
+			if(rank <= 4){
 				rank5.GetComponent<TextMesh>().text = "5. Becker";
 				rank5.renderer.material = textBlack;
 				rank4.GetComponent<TextMesh>().text = "4. OBSAVIK";
 				rank4.renderer.material = textRed;
 				rankSparkle.transform.localPosition = new Vector3(-22.75f, -25f, -1f);
 			}
-			else if(rank == 3){
+			if(rank <= 3){
 				rank4.GetComponent<TextMesh>().text = "4. Drexel";
 				rank4.renderer.material = textBlack;
 				rank3.GetComponent<TextMesh>().text = "3. OBSAVIK";
 				rank3.renderer.material = textRed;
 				rankSparkle.transform.localPosition = new Vector3(-22.75f, -19f, -1f);
 			}
-			else if(rank == 2){
+			if(rank == 2){
 				rank3.GetComponent<TextMesh>().text = "3. Digipen";
 				rank3.renderer.material = textBlack;
 				rank2.GetComponent<TextMesh>().text = "2. OBSAVIK";

@@ -47,6 +47,9 @@ public class Jobs {
 
 	[Fact]
 	public void MotivationSetsTheEmitInterval () {
+		// The first coins come after a random delay of at least about 7 s.
+		Do("wait 6");
+		Assert.DoesNotContain(Engine.objects, o => o.name == "Coin(Clone)");
 		Do("keys h a x", "point WallArt", "click");
 		NextCoin(out _);
 		NextCoin(out int frames);
@@ -238,6 +241,15 @@ public class Jobs {
 		Assert.Contains("Hire a full-time Instructor", Do("show PDA/Info"));
 		Do("point Wall01", "wait 0.02");
 		Assert.Contains("Info (inactive)", Do("show PDA"));
+
+		// Six interns on a low budget: rank 5 to 2 at once, and the school is listed once.
+		Scene.Build();
+		foreach (GameObject student in GameObject.FindGameObjectsWithTag("Student"))
+			student.GetComponent<Student>().isIntern = true;
+		board = Do("wait 0.02", "show Ranks");
+		Assert.Contains("mesh \"5. Becker\" material TextBlack", board);
+		Assert.Contains("mesh \"4. Drexel\" material TextBlack", board);
+		Assert.Contains("mesh \"2. OBSAVIK\" material TextRed", board);
 	}
 
 	[Fact]
@@ -256,6 +268,9 @@ public class Jobs {
 	[Fact]
 	public void RoomsMoveTheCamera () {
 		Transform camera = GameObject.Find("Main Camera").transform;
+		GameObject coin = NextCoin(out _);
+		Engine.Frame(contacts: () => Engine.Touch(coin, GameObject.Find("Hallway")));
+		Assert.Equal(0, camera.position.x);
 		Do("enter Hallway");
 		Assert.Equal(18, camera.position.x);
 		Do("enter Office");
