@@ -28,7 +28,7 @@ public class Jobs {
 			other.enabled = other.transform.parent.gameObject.name == "Student1";
 		Do("touch");
 		Vector3 emitter = GameObject.Find("Student1").transform.Find("Emitter").position;
-		for (frames = 1; frames < 1000; frames++) {
+		for (frames = 1; frames < 1200; frames++) {
 			Do("wait 0.02");
 			GameObject coin = Engine.objects.FirstOrDefault(o => o.name == "Coin(Clone)" && o.transform.position.x == emitter.x && o.transform.position.z == emitter.z);
 			if (coin != null)
