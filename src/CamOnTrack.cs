@@ -37,8 +37,7 @@ public class CamOnTrack : MonoBehaviour {
 	/// when following y or z.
 	/// </summary>
 	public void Reposition(float xPos) {
-		Vector3 target = new Vector3(xPos, transform.position.y, transform.position.z);
-		wantedCamPos = target; 
+		wantedCamPos = new Vector3(xPos, transform.position.y, transform.position.z);
 	}
 
 
