@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class Score : MonoBehaviour {
 	void Update () {
-		transform.Translate(new Vector3(0,1,0)*Time.deltaTime*0.5f);
+		transform.Translate(Vector3.up*Time.deltaTime*0.5f);
 		// Calling Invoke every frame queues many calls, but the first one at 0.75 s destroys the
 		// object.
 		Invoke("Destroy", 0.75f);
