@@ -123,7 +123,7 @@ public class Motivator : MonoBehaviour {
 			
 			 foreach(GameObject s in students){
 				// The boost grows with the price: 5000 gives 0.5 motivation per student.
-				s.GetComponent<Student>().Motivate(0.0001f * (upgradePrice));
+				s.GetComponent<Student>().Motivate(0.0001f * upgradePrice);
 			}
 		}
 
@@ -166,16 +166,16 @@ public class Motivator : MonoBehaviour {
 		if (gameObject.CompareTag("Computer")) {
 			if (gameObject.name == "Computer") {
 				if(valueLevel == 1) {
-					valueLight.gameObject.light.color = new Color(1f,1f,1f,1f);
-					SendMessageUpwards("Motivate", (0.1f));
+					valueLight.light.color = new Color(1f,1f,1f,1f);
+					SendMessageUpwards("Motivate", 0.1f);
 					}
 				else if(valueLevel == 2) {
 					valueLight.light.color = new Color(0f,1f,0f,1f);
-					SendMessageUpwards("Motivate", (0.1f));
+					SendMessageUpwards("Motivate", 0.1f);
 				}
 				else if(valueLevel == 3) {
 					valueLight.light.color = new Color(0f,0.75f,1f,1f);
-					SendMessageUpwards("Motivate", (0.2f));
+					SendMessageUpwards("Motivate", 0.2f);
 					fullyUpgraded = true;
 					upgradePriceDisplay.gameObject.GetComponent<TextMesh>().text = "MAX";
 				}
