@@ -12,8 +12,8 @@ public class Collectible : MonoBehaviour {
 
 	void Start () {
 		collectionEffect.gameObject.active = false;
-		// The x push is between -10 and 9 and the z push between -9 and -11, because the integer
-		// Random.Range leaves out its upper bound.
+		// The x push is between -10 and 9 and the z push between -8 and -11, because the integer
+		// Random.Range leaves out its second bound.
 		rigidbody.AddForce(Random.Range(-10,10),20,Random.Range(-8,-12));
 		Invoke("HoverSpin", 0.85f);
 		moneyManager = GameObject.Find("MoneyManager");
