@@ -17,7 +17,7 @@ public class Emitter : MonoBehaviour {
 
 	void Update () {
 		// Emission!
-		timer += 1f * Time.deltaTime;
+		timer += Time.deltaTime;
 		if (timer >= emitInterval) {
 			Instantiate (emitted, transform.position, Quaternion.identity);
 			timer = 0f;
