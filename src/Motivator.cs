@@ -166,11 +166,11 @@ public class Motivator : MonoBehaviour {
 		if (gameObject.CompareTag("Computer")) {
 			if (gameObject.name == "Computer") {
 				if(valueLevel == 1) {
-					valueLight.light.color = new Color(1f,1f,1f,1f);
+					valueLight.light.color = Color.white;
 					SendMessageUpwards("Motivate", 0.1f);
 					}
 				else if(valueLevel == 2) {
-					valueLight.light.color = new Color(0f,1f,0f,1f);
+					valueLight.light.color = Color.green;
 					SendMessageUpwards("Motivate", 0.1f);
 				}
 				else if(valueLevel == 3) {

@@ -41,6 +41,9 @@ namespace UnityEngine {
 	public struct Color {
 		public float r, g, b, a;
 
+		public static Color white { get { return new Color(1, 1, 1, 1); } }
+		public static Color green { get { return new Color(0, 1, 0, 1); } }
+
 		public Color (float r, float g, float b, float a) {
 			this.r = r;
 			this.g = g;
