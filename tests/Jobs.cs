@@ -268,8 +268,7 @@ public class Jobs {
 	[Fact]
 	public void RoomsMoveTheCamera () {
 		Transform camera = GameObject.Find("Main Camera").transform;
-		GameObject coin = NextCoin(out _);
-		Engine.Frame(contacts: () => Engine.Touch(coin, GameObject.Find("Hallway")));
+		Engine.Frame(contacts: () => Engine.Touch(GameObject.Find("Student1"), GameObject.Find("Hallway")));
 		Assert.Equal(0, camera.position.x);
 		Do("enter Hallway");
 		Assert.Equal(18, camera.position.x);
