@@ -25,10 +25,10 @@ public class Emitter : MonoBehaviour {
 
 	}
 
-	public void CalculateInterval(float relativeTo) {
-		// More motivation gives a shorter interval, e.g. 0.5 gives 2 s. A relativeTo of zero gives
+	public void CalculateInterval(float motivation) {
+		// More motivation gives a shorter interval, e.g. 0.5 gives 2 s. A motivation of zero gives
 		// an infinite interval, so emission stops.
-		emitInterval = 1f/relativeTo;
+		emitInterval = 1f/motivation;
 	}
 
 }
