@@ -12,7 +12,7 @@ public class Motivator : MonoBehaviour {
 	private Transform upgradePriceDisplay;
 	private Transform valueLight;
 	private bool fullyUpgraded;
-	private Transform fullTime;
+	private Transform bowtie;
 	public bool isFullTime;
 	public Texture2D art;
 	private Transform highlight;
@@ -39,8 +39,8 @@ public class Motivator : MonoBehaviour {
 			upgradePrice = 25000;
 			upgradePriceDisplay = transform.Find ("UpgradePrice");
 			upgradePriceDisplay.gameObject.active = false;
-			fullTime = transform.Find("Bowtie");
-			fullTime.gameObject.SetActiveRecursively (false);
+			bowtie = transform.Find("Bowtie");
+			bowtie.gameObject.SetActiveRecursively (false);
 		}
 		if(gameObject.name == "WallArt") {
 			upgradePriceDisplay = transform.Find ("UpgradePrice");
@@ -108,7 +108,7 @@ public class Motivator : MonoBehaviour {
 		if (gameObject.CompareTag("Teacher") && moneyManager.moneyCount >= upgradePrice && isFullTime == false) {
 			moneyManager.Subtract (upgradePrice);
 			isFullTime = true;
-			fullTime.gameObject.SetActiveRecursively (true);
+			bowtie.gameObject.SetActiveRecursively (true);
 			DeactivatePrice();
 			// The full-time teacher adds 0.2 motivation to every student found in Awake.
 			foreach (GameObject s in students){
