@@ -10,21 +10,21 @@ public class Student : MonoBehaviour {
 	public bool isIntern;
 	private Transform emitter;
 	private Transform obsavikLogo;
-	private Color opacity;
+	private Color logoColor;
 	private GameObject internCursor;
 
 	void Start () {
 		emitter = transform.Find("Emitter");
 		obsavikLogo = transform.Find("Brand");
-		opacity = new Color(1.0f, 1.0f, 1.0f, 0.0f);
+		logoColor = new Color(1.0f, 1.0f, 1.0f, 0.0f);
 		pda = GameObject.Find ("PDA").GetComponent<PDAscript>();
 		internCursor = GameObject.Find ("InternshipCursor");
 	}
 	
 	void Update () {
 		if(motivation <= 1){
-			opacity.a = motivation;
-			obsavikLogo.gameObject.renderer.material.color = opacity;
+			logoColor.a = motivation;
+			obsavikLogo.gameObject.renderer.material.color = logoColor;
 		}
 		else
 			obsavikLogo.gameObject.renderer.material = logoFilled;
